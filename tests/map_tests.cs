@@ -1,0 +1,27 @@
+using Xunit;
+
+public class Map_tests
+{
+   [Fact]
+   public void create_map_closes_floor_in_walls()
+   {
+      Map map = new Map();
+      map.create_map();
+      int floors = 0;
+      for(int yy = 0; yy < 30; yy++)
+      {
+         for(int xx = 0; xx < 40; xx++)
+         {
+            Assert.InRange(map.final[xx,yy], 0, 2);
+            if(map.final[xx,yy] != 2)
+               continue;
+            ++floors;
+            Assert.NotEqual(0, map.final[xx-1,yy]);
+            Assert.NotEqual(0, map.final[xx+1,yy]);
+            Assert.NotEqual(0, map.final[xx,yy-1]);
+            Assert.NotEqual(0, map.final[xx,yy+1]);
+         }
+      }
+      Assert.True(floors > 0);
+   }
+}
