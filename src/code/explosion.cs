@@ -23,7 +23,7 @@ class Explosion
 	   {
 		   try
 		   {
-			   explosion_img  = new Bitmap("gfx\\explosion.png");
+			   explosion_img  = new Bitmap("gfx/explosion.png");
 		   }
 		   catch (Exception ex)
 		   {

@@ -22,7 +22,7 @@ class Teleport
 	   {
 		   try
 		   {
-			   explosion_img  = new Bitmap("gfx\\teleport.gif");
+			   explosion_img  = new Bitmap("gfx/teleport.gif");
 		   }
 		   catch (Exception ex)
 		   {
