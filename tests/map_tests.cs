@@ -24,4 +24,32 @@ public class Map_tests
       }
       Assert.True(floors > 0);
    }
+
+   [Fact]
+   public void create_map_again_leaves_no_corridor_of_gone_rooms()
+   {
+      Map map = new Map();
+      for(int i = 0; i < 50; i++)
+      {
+         map.create_map();
+         for(int yy = 1; yy < 29; yy++)
+         {
+            for(int xx = 1; xx < 39; xx++)
+            {
+               if(map.final[xx,yy] != 2)
+                  continue;
+               int next = 0;
+               if(map.final[xx-1,yy] == 2)
+                  ++next;
+               if(map.final[xx+1,yy] == 2)
+                  ++next;
+               if(map.final[xx,yy-1] == 2)
+                  ++next;
+               if(map.final[xx,yy+1] == 2)
+                  ++next;
+               Assert.True(next >= 2, "dead end at " + xx + "," + yy);
+            }
+         }
+      }
+   }
 }

@@ -320,6 +320,7 @@ class Map
 				    final[xx,yy] = 0;
 			   }
 		   }
+		   myrooms.Clear();
 		   for(int i = 0; i < 5; i++)
 		   {
 			   add_room();
