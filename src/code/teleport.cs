@@ -4,17 +4,17 @@ using System.Windows.Forms;
 
 class Teleport
 {
-   static Image explosion_img;
+   static Image teleport_img;
    static bool  gfxloaded = false;
    
-   struct ExpXY 
+   struct TeleXY 
    {
 	  public bool active;
       public int  x;
       public int  y;
    }
 
-   ExpXY[] explo = new ExpXY[5];
+   TeleXY[] tele = new TeleXY[5];
 	
    public Teleport()
    {
@@ -22,7 +22,7 @@ class Teleport
 	   {
 		   try
 		   {
-			   explosion_img  = new Bitmap("gfx/teleport.gif");
+			   teleport_img  = new Bitmap("gfx/teleport.gif");
 		   }
 		   catch (Exception ex)
 		   {
@@ -31,28 +31,28 @@ class Teleport
 		   }
 		   gfxloaded = true;
 	   }
-      for(int i=0; i<explo.Length; i++)
+      for(int i=0; i<tele.Length; i++)
       {			
-		   explo[i] = new ExpXY();
+		   tele[i] = new TeleXY();
       }
    }
    
    public void reset()
    {
-      for(int i=0; i<explo.Length; i++)
+      for(int i=0; i<tele.Length; i++)
       {
-			explo[i].active = false;
+			tele[i].active = false;
       }
    }
    public void add(int x, int y)
    {
-      for(int i = 0; i < explo.Length; i++)
+      for(int i = 0; i < tele.Length; i++)
       {
-		  if(!explo[i].active)
+		  if(!tele[i].active)
 		  {
-			  explo[i].active = true;
-			  explo[i].x      = x*16;
-			  explo[i].y      = y*16;
+			  tele[i].active = true;
+			  tele[i].x      = x*16;
+			  tele[i].y      = y*16;
 			  return;
 		  }
       }
@@ -60,24 +60,24 @@ class Teleport
 
    public void draw(Graphics g)
    {
-	   foreach(ExpXY e in explo)
+	   foreach(TeleXY e in tele)
 	   {
 		   if(e.active)
 		   {
-			   g.DrawImage(explosion_img,e.x,e.y);
+			   g.DrawImage(teleport_img,e.x,e.y);
 		   }
 	   }
    }
    public bool update()
    {
 	   bool retval = false;
-      for(int i = 0; i < explo.Length; i++)
+      for(int i = 0; i < tele.Length; i++)
       {
-		  if(explo[i].active)
+		  if(tele[i].active)
 		  {
-			  explo[i].y -=4;
-			  if(explo[i].y < 0)
-				  explo[i].active = false;
+			  tele[i].y -=4;
+			  if(tele[i].y < 0)
+				  tele[i].active = false;
 			  
 			  retval = true;
 		  }
