@@ -3,8 +3,8 @@ using System.Collections.Generic;
 
 class Map
 {
-   public int[,] final = new int[40,30];
-   int[,] floor = new int[40,30];
+   public int[,] final = new int[w,h];
+   int[,] floor = new int[w,h];
    Random r = new Random();
    
    const int w = 40;
